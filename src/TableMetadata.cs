@@ -20,10 +20,10 @@ namespace dogd
 		public TableMetadata (Type type)
 		{
 			this.Name = type.Name;
-			this.Columns = type.GetProperties ()
-				.Where (p => p.GetCustomAttribute<ColumnAttribute> () != null)
-				.Select (p => new ColumnMetadata (p, p.GetCustomAttribute<ColumnAttribute> ()))
-				.ToList ().AsReadOnly ();
+			this.Columns = (from p in type.GetProperties ()
+				let column = p.GetCustomAttribute<ColumnAttribute> ()
+				where column != null
+				select new ColumnMetadata (p, column)).ToList ().AsReadOnly ();
 		}
 
 		/// <summary>
