@@ -73,7 +73,7 @@ namespace dogd
 		public T Read<T> (string guid) where T : new()
 		{
 			TableMetadata table = new TableMetadata (typeof (T));
-			return this.Read<T> (table, this.Columns (table, ColumnOption.PrimaryKey).Select (c => this.parameterFactory.CreateReadParameter (guid, c)));
+			return this.Read<T> (table, table.ColumnsOf (ColumnOption.PrimaryKey).Select (c => this.parameterFactory.CreateReadParameter (guid, c)));
 		}
 
 		/// <summary>
@@ -116,7 +116,7 @@ namespace dogd
 		{
 			TableMetadata table = new TableMetadata (typeof (T));
 			string sql = new SqlStatementGenerator (table).Select ();
-			return this.Query<T> (table, sql, this.Columns (table, ColumnOption.Lookup).Select (c => this.parameterFactory.CreateReadParameter (searchTerm, c)));
+			return this.Query<T> (table, sql, table.ColumnsOf (ColumnOption.Lookup).Select (c => this.parameterFactory.CreateReadParameter (searchTerm, c)));
 		}
 
 		/// <summary>
@@ -175,20 +175,6 @@ namespace dogd
 		}
 
 		/// <summary>
-		/// Gets the table's columns of the specified option.
-		/// </summary>
-		/// <param name='table'>
-		/// Table.
-		/// </param>
-		/// <param name='option'>
-		/// Column option.
-		/// </param>
-		IEnumerable<ColumnMetadata> Columns (TableMetadata table, ColumnOption option)
-		{
-			return table.Columns.Where (c => c.Option == option);
-		}
-
-		/// <summary>
 		/// Makes a read parameter of the key for each column of the specified option.
 		/// </summary>
 		/// <param name='table'>
@@ -202,7 +188,7 @@ namespace dogd
 		/// </param>
 		IEnumerable<DbParameter> KeyParameters (TableMetadata table, ColumnOption option, Key key)
 		{
-			return this.Columns (table, option).Select (c => this.parameterFactory.CreateReadParameter (key, c));
+			return table.ColumnsOf (option).Select (c => this.parameterFactory.CreateReadParameter (key, c));
 		}
 
 		/// <summary>

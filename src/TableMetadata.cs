@@ -119,6 +119,20 @@ namespace dogd
 		}
 
 		/// <summary>
+		/// Gets the columns of the specified option.
+		/// </summary>
+		/// <returns>
+		/// The columns.
+		/// </returns>
+		/// <param name='option'>
+		/// Column option.
+		/// </param>
+		public IEnumerable<ColumnMetadata> ColumnsOf (ColumnOption option)
+		{
+			return this.Columns.Where (c => c.Option == option);
+		}
+
+		/// <summary>
 		/// Makes an equality filter for each column of the specified option.
 		/// </summary>
 		/// <returns>
@@ -130,7 +144,7 @@ namespace dogd
 		FilterByCollection Filters (ColumnOption option)
 		{
 			FilterByCollection filters = new FilterByCollection ();
-			foreach (ColumnMetadata column in this.Columns.Where (c => c.Option == option)) {
+			foreach (ColumnMetadata column in this.ColumnsOf (option)) {
 				filters.Add (new FilterBy (column.Name, FilterOperator.Equal));
 			}
 			return filters;
