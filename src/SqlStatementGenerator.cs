@@ -28,7 +28,7 @@ namespace dogd
 		}
 		
 		/// <summary>
-		/// Gets of sets the metadata.
+		/// Gets or sets the metadata.
 		/// </summary>
 		/// <value>
 		/// The metadata.
@@ -328,10 +328,10 @@ namespace dogd
 		}
 		
 		/// <summary>
-		/// Orders the by.
+		/// Writes the ORDER BY clause of the specified order.
 		/// </summary>
 		/// <returns>
-		/// The by.
+		/// The clause, led by a space.
 		/// </returns>
 		/// <param name='order'>
 		/// Order.
@@ -358,7 +358,7 @@ namespace dogd
 		}
 		
 		/// <summary>
-		/// Counts the by the specified countField and filters.
+		/// Counts by the specified countField and filters.
 		/// </summary>
 		/// <returns>
 		/// SELECT COUNT(countField) or SELECT COUNT(*) WHERE.
